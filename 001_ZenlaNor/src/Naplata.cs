@@ -171,9 +171,11 @@ namespace ZenlaNor
 			this.cboBrojStolice.DataSource = this.objDSStolice.Tables["Stolice"];
 			this.cboBrojStolice.DisplayMember = "id";
 			Stol = Convert.ToInt32(this.cboBrojStola.Text);
-			// Reattached only after Stol holds the new table, so the next seat choice queries the
-			// right table.
+			// Reattached only after Stol holds the new table, then run once for the seat shown, so
+			// its bills are listed.
 			this.cboBrojStolice.SelectedIndexChanged += new System.EventHandler(this.cboBrojStolice_SelectedIndexChanged);
+			if(this.cboBrojStolice.SelectedIndex >= 0)
+				this.cboBrojStolice_SelectedIndexChanged(this.cboBrojStolice, System.EventArgs.Empty);
 		}
 
 		private void cboBrojStolice_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -202,14 +204,13 @@ namespace ZenlaNor
 		private void btnNaplati_Click(object sender, System.EventArgs e)
 		{
 			WSRestoran.Service1 objService1 = new ZenlaNor.WSRestoran.Service1();
-			// CurrentRowIndex is used as a row index into the table, which holds only while the
-			// grid is unsorted and shows rows in table order.
-			int id_racuna =  Convert.ToInt32(objDSRacuni.Tables["Racuni"].Rows[this.dgRacuni.CurrentRowIndex]["id"]);
+			// The bill selected in the grid, taken from the grid's view, whatever its sort order.
+			DataRowView objRacun = (DataRowView)this.dgRacuni.BindingContext[this.dgRacuni.DataSource, this.dgRacuni.DataMember].Current;
+			int id_racuna =  Convert.ToInt32(objRacun["id"]);
 			objService1.NaplatiRacun(id_racuna);
 			MessageBox.Show("Racun naplacen", "Poruka");
-			// Delete marks the row deleted so the grid stops showing it, and the same row index as
-			// the service call is used.
-			objDSRacuni.Tables["Racuni"].Rows[this.dgRacuni.CurrentRowIndex].Delete();
+			// Delete marks the row deleted so the grid stops showing it.
+			objRacun.Delete();
 		}
 
 	}

@@ -208,12 +208,14 @@ namespace ZenlaNor
 			WSRestoran.Service1 objService1 = new ZenlaNor.WSRestoran.Service1();
 			this.objDSStolice = objService1.FreeChairs(brojstola);
 			// Detached while rebinding so the seat handler does not run before Stol is set for the
-			// new table.
+			// new table; it then runs once for the seat shown.
 			this.cboBrojStolice.SelectedIndexChanged -= new System.EventHandler(this.cboBrojStolice_SelectedIndexChanged);
 			this.cboBrojStolice.DataSource = this.objDSStolice.Tables["Stolice"];
 			this.cboBrojStolice.DisplayMember = "id";
 			Stol = Convert.ToInt32(this.cboBrojStola.Text);
 			this.cboBrojStolice.SelectedIndexChanged += new System.EventHandler(this.cboBrojStolice_SelectedIndexChanged);
+			if(this.cboBrojStolice.SelectedIndex >= 0)
+				this.cboBrojStolice_SelectedIndexChanged(this.cboBrojStolice, System.EventArgs.Empty);
 			// The seat list is enabled only after a table is chosen, so Stol is always set before
 			// a seat is picked.
 			this.cboBrojStolice.Enabled = true;

@@ -114,12 +114,14 @@ namespace ZenlaNor
 			WSRestoran.Service1 objService1 = new ZenlaNor.WSRestoran.Service1();
 			this.objDSStolice = objService1.UsedChairs(brojstola);
 			// Detached during rebinding so the seat handler does not query with the previous
-			// table's number.
+			// table's number; it then runs once for the seat shown.
 			this.cboBrojStolice.SelectedIndexChanged -= new System.EventHandler(this.cboBrojStolice_SelectedIndexChanged);
 			this.cboBrojStolice.DataSource = this.objDSStolice.Tables["Stolice"];
 			this.cboBrojStolice.DisplayMember = "id";
 			Stol = Convert.ToInt32(this.cboBrojStola.Text);
 			this.cboBrojStolice.SelectedIndexChanged += new System.EventHandler(this.cboBrojStolice_SelectedIndexChanged);
+			if(this.cboBrojStolice.SelectedIndex >= 0)
+				this.cboBrojStolice_SelectedIndexChanged(this.cboBrojStolice, System.EventArgs.Empty);
 		}
 
 		private void cboBrojStolice_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -134,14 +136,13 @@ namespace ZenlaNor
 		private void btnStorno_Click(object sender, System.EventArgs e)
 		{
 			WSRestoran.Service1 objService1 = new ZenlaNor.WSRestoran.Service1();
-			// CurrentRowIndex must match the table row, which holds while the grid keeps table
-			// order.
-			int id_racuna =  Convert.ToInt32(objDSRacuni.Tables["Racuni"].Rows[this.dgRacuni.CurrentRowIndex]["id"]);
+			// The bill selected in the grid, taken from the grid's view, whatever its sort order.
+			DataRowView objRacun = (DataRowView)this.dgRacuni.BindingContext[this.dgRacuni.DataSource, this.dgRacuni.DataMember].Current;
+			int id_racuna =  Convert.ToInt32(objRacun["id"]);
 			objService1.DeleteRacun(id_racuna);
 			MessageBox.Show("Racun storniran", "Poruka");
-			// Removes the cancelled bill from the grid using the same row index as the service
-			// call.
-			objDSRacuni.Tables["Racuni"].Rows[this.dgRacuni.CurrentRowIndex].Delete();
+			// Removes the cancelled bill from the grid.
+			objRacun.Delete();
 		}
 	}
 }

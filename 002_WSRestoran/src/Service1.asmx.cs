@@ -230,6 +230,8 @@ namespace WSRestoran
 		[WebMethod]
 		public void Insert(DataSet ds)
 		{
+			// The items take their bill's new id, which no bill row of the DataSet holds.
+			ds.EnforceConstraints = false;
 			foreach(DataRow objRacuniRow in ds.Tables["Racuni"].Rows)
 			{
 				comInsertRacun.Parameters["@konobar_fk_1"].Value = (int)objRacuniRow["Konobar"];
@@ -248,6 +250,9 @@ namespace WSRestoran
 
 				int intRacunID = (int)comInsertRacun.Parameters["@RETURN_VALUE"].Value;
 				DataRow[] childRows = objRacuniRow.GetChildRows("Racuni_Stavke_Relation");
+				foreach(DataRow objStavkiRow in childRows)
+					objStavkiRow["RacunID"] = intRacunID;
+				InsertStavke(childRows);
 			}
 		}
 

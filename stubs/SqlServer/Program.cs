@@ -148,10 +148,10 @@ void Rpc(byte[] m, BinaryWriter w)
         w.Write((byte)0x79); w.Write(status); // RETURNSTATUS
         Done(w, 0xFE, 0, 0);
     }
-    catch (PostgresException e)
+    catch (NpgsqlException e)
     {
         w.BaseStream.SetLength(0);
-        Error(w, e.MessageText, 0xFE);
+        Error(w, e is PostgresException pe ? pe.MessageText : e.Message, 0xFE);
     }
 }
 
