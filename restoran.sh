@@ -62,7 +62,10 @@ case "$1" in
         build
         service new
         runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48)
-        xvfb-run -a mono "$runner/xunit.console.exe" tests/bin/Tests.dll -parallel none
+        xvfb-run -a mono "$runner/xunit.console.exe" tests/bin/Tests.dll -parallel none | tee /tmp/wsrestoran-tests.log
+        # The closing line: N passed, N failed.
+        sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\),.*/\1 \2 \3/p' /tmp/wsrestoran-tests.log |
+            { read -r total errors failed; echo "$((total - errors - failed)) passed, $((errors + failed)) failed"; [ "$total" -gt 0 ] && [ $((errors + failed)) -eq 0 ]; }
         ;;
     service) service ;;
     client) mono 001_ZenlaNor/bin/ZenlaNor.exe ;;
