@@ -14,6 +14,7 @@ var dataSource = NpgsqlDataSource.Create(args.Length > 0 ? args[0]
     : "Host=127.0.0.1;Username=restoran;Password=restoran;Database=restoran");
 var listener = new TcpListener(IPAddress.Loopback, 1433);
 listener.Start();
+byte[] collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 }; // SQL_Latin1_General_CP1_CI_AS
 Console.WriteLine("SQL Server stand-in listening on 127.0.0.1:1433");
 while (true)
 {
@@ -80,9 +81,9 @@ void PreLogin(BinaryWriter w)
 
 void LogIn(BinaryWriter w)
 {
-    // ENVCHANGE: the collation (SQL_Latin1_General_CP1_CI_AS), then LOGINACK for TDS 7.4, then DONE.
+    // ENVCHANGE: the collation, then LOGINACK for TDS 7.4, then DONE.
     w.Write((byte)0xE3); w.Write((ushort)8); w.Write((byte)7); w.Write((byte)5);
-    w.Write(new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 }); w.Write((byte)0);
+    w.Write(collation); w.Write((byte)0);
     const string name = "Microsoft SQL Server";
     w.Write((byte)0xAD); w.Write((ushort)(10 + 2 * name.Length)); w.Write((byte)1);
     w.Write(new byte[] { 0x74, 0x00, 0x00, 0x04 });
@@ -174,14 +175,13 @@ void Rows(NpgsqlCommand call, BinaryWriter w)
         var type = reader.GetFieldType(i);
         w.Write(0); w.Write((ushort)1);
         if (type == typeof(int) || type == typeof(long)) w.Write(new byte[] { 0x26, (byte)(type == typeof(int) ? 4 : 8) });
-        else if (type == typeof(bool)) w.Write(new byte[] { 0x68, 1 });
         else if (type == typeof(DateTime)) w.Write(new byte[] { 0x2A, 7 });
         else if (type == typeof(decimal))
         {
             scales[i] = (byte)rows.Select(r => r[i] is decimal d ? d.Scale : 0).DefaultIfEmpty(0).Max();
             w.Write(new byte[] { 0x6A, 17, 38, scales[i] });
         }
-        else { texts[i] = true; w.Write((byte)0xE7); w.Write((ushort)8000); w.Write(new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 }); }
+        else { texts[i] = true; w.Write((byte)0xE7); w.Write((ushort)8000); w.Write(collation); }
         BVarChar(w, reader.GetName(i));
     }
     foreach (var row in rows)
@@ -193,7 +193,6 @@ void Rows(NpgsqlCommand call, BinaryWriter w)
             if (value is DBNull) w.Write(texts[i] ? new byte[] { 0xFF, 0xFF } : new byte[] { 0 });
             else if (value is int n) { w.Write((byte)4); w.Write(n); }
             else if (value is long l) { w.Write((byte)8); w.Write(l); }
-            else if (value is bool b) { w.Write((byte)1); w.Write(b); }
             else if (value is DateTime t)
             {
                 // DATETIME2(7): 100 ns units of the day in 5 bytes, then days since 0001-01-01 in 3 bytes.
