@@ -117,12 +117,15 @@ public class ClientTests
     {
         LogIn("marko", "marko1");
         service.Bill(Restoran.Marko, 6, 2, 5, 1);
+        service.Bill(Restoran.Marko, 6, 2, 4, 1);
         var storniraj = Open<Storniraj>(6);
+        Grid(storniraj).Sort = "id DESC";
         int id = (int)Grid(storniraj)[0]["id"];
 
         Assert.Equal("Poruka", Press(storniraj, "btnStorno"));
 
         Assert.Equal("0", Restoran.Sql("select count(*) from racun where id = " + id));
+        Assert.Equal("Poruka", Press(storniraj, "btnStorno"));  // the bill now shown first
         Assert.Empty(service.Unpaid(6, 2, Restoran.Marko).Rows);
     }
 

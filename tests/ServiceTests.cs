@@ -1,4 +1,6 @@
+using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Web.Services.Protocols;
 using Xunit;
@@ -38,6 +40,21 @@ public class ServiceTests
 
         Assert.Equal(new[] { 11.50m, 11.20m }, Iznosi(service.Unpaid(7, 1, Restoran.Ana)));
         Assert.Equal("4", Restoran.Sql("select count(*) from stavka s join racun r on r.id = s.racun_fk where r.stol_fk = 7"));
+
+        // A bill, then an item, that the database refuses: a fault, and no item lands on another bill.
+        stavke.Clear();
+        racuni.Clear();
+        racuni.Rows.Add(3, Restoran.Ana, 7, 2);
+        racuni.Rows.Add(4, 99, 7, 2);  // no such waiter
+        stavke.Rows.Add(3, 1, 1m);
+        stavke.Rows.Add(4, 5, 1m);
+        Assert.Throws<SoapException>(() => service.Insert(ds));
+        Assert.Equal(new[] { 1.50m }, Iznosi(service.Unpaid(7, 2, Restoran.Ana)));
+        stavke.Clear();
+        racuni.Clear();
+        racuni.Rows.Add(5, Restoran.Ana, 7, 2);
+        stavke.Rows.Add(5, 99, 1m);  // no such article
+        Assert.Throws<SoapException>(() => service.Insert(ds));
     }
 
     [Fact]
@@ -88,10 +105,24 @@ public class ServiceTests
         Assert.Equal(new[] { 1, 2, 3, 4 }, ids(service.FreeChairs(10).Tables["Stolice"]));
     }
 
-    [Fact]
-    public void ADatabaseErrorComesBackAsAFault()
+    // Established connections to the SQL Server stand-in (port 1433, 0599 in /proc/net/tcp).
+    static int Connections()
     {
-        var fault = Assert.Throws<SoapException>(() => service.Bill(99, 10, 1));
-        Assert.Contains("violates foreign key constraint", fault.Message);
+        return File.ReadAllLines("/proc/net/tcp").Select(l => l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+            .Count(f => f[1].EndsWith(":0599") && f[3] == "01");
+    }
+
+    [Fact]
+    public void ADatabaseErrorComesBackAsAFaultAndFreesItsConnection()
+    {
+        service.Artikli();
+        int before = Connections();
+        for (int i = 0; i < 3; i++)
+        {
+            var fault = Assert.Throws<SoapException>(() => service.Bill(99, 10, 1));
+            Assert.Contains("violates foreign key constraint", fault.Message);
+        }
+        service.Artikli();
+        Assert.InRange(Connections(), 0, before);
     }
 }

@@ -221,8 +221,14 @@ namespace WSRestoran
 			comInsertRacun.Parameters["@stolica_fk_3"].Value = Stolica;
 			
 			sqlConnection1.Open();
-			comInsertRacun.ExecuteNonQuery();
-			sqlConnection1.Close();
+			try
+			{
+				comInsertRacun.ExecuteNonQuery();
+			}
+			finally
+			{
+				sqlConnection1.Close();
+			}
 			int intRacunID = Convert.ToInt32(comInsertRacun.Parameters["@RETURN_VALUE"].Value) ; 
 			InsertStavkeTable(intRacunID,objDSStavke);
 		}
@@ -241,11 +247,15 @@ namespace WSRestoran
 				{
 					sqlConnection1.Open();
 					comInsertRacun.ExecuteNonQuery();
-					sqlConnection1.Close();
 				}
 				catch(Exception ex)
 				{
 					WriteLog(System.DateTime.Now.ToString() + " " +ex.Message);
+					throw;
+				}
+				finally
+				{
+					sqlConnection1.Close();
 				}
 
 				int intRacunID = (int)comInsertRacun.Parameters["@RETURN_VALUE"].Value;
@@ -267,8 +277,14 @@ namespace WSRestoran
 				comInsertStavka.Parameters["@kolicina_3"].Value = Convert.ToDecimal(objRacuniRow["Kolicina"]);
 
 				sqlConnection1.Open();
-				comInsertStavka.ExecuteNonQuery();
-				sqlConnection1.Close();
+				try
+				{
+					comInsertStavka.ExecuteNonQuery();
+				}
+				finally
+				{
+					sqlConnection1.Close();
+				}
 
 			}
 
@@ -287,13 +303,15 @@ namespace WSRestoran
 				{
 					sqlConnection1.Open();
 					comInsertStavka.ExecuteNonQuery();
-					sqlConnection1.Close();
-
 				}
 				catch(Exception ex)
 				{
 					WriteLog(System.DateTime.Now.ToString() + " " +ex.Message);
-					
+					throw;
+				}
+				finally
+				{
+					sqlConnection1.Close();
 				}
 
 			}
@@ -318,8 +336,14 @@ namespace WSRestoran
 
 			
 			sqlConnection1.Open();
-			comReturnKonobarID.ExecuteNonQuery();
-			sqlConnection1.Close();
+			try
+			{
+				comReturnKonobarID.ExecuteNonQuery();
+			}
+			finally
+			{
+				sqlConnection1.Close();
+			}
 
 			int intReturnValue = (int)comReturnKonobarID.Parameters["@RETURN_VALUE"].Value;
 			return intReturnValue; 
@@ -333,8 +357,14 @@ namespace WSRestoran
 			comLogin.Parameters["@name"].Value = strUserName;
 			comLogin.Parameters["@pass"].Value = strPassword;
 			sqlConnection1.Open();
-			comLogin.ExecuteNonQuery();
-			sqlConnection1.Close();
+			try
+			{
+				comLogin.ExecuteNonQuery();
+			}
+			finally
+			{
+				sqlConnection1.Close();
+			}
 			blnLogIn = Convert.ToBoolean(comLogin.Parameters["@RETURN_VALUE"].Value);
 			return blnLogIn;
 		}
@@ -345,8 +375,14 @@ namespace WSRestoran
 			DataSet ds = new DataSet();
 			SqlDataAdapter da = new SqlDataAdapter(comSelectArtikli);
 			sqlConnection1.Open();
-			da.Fill(ds,"Artikli");
-			sqlConnection1.Close();
+			try
+			{
+				da.Fill(ds,"Artikli");
+			}
+			finally
+			{
+				sqlConnection1.Close();
+			}
 			da.Dispose();
 
 			return ds;
@@ -360,8 +396,14 @@ namespace WSRestoran
 			SqlDataAdapter da = new SqlDataAdapter(comSlobodneStolice);
 			comSlobodneStolice.Parameters["@stol"].Value = intStol;
 			sqlConnection1.Open();
-			da.Fill(ds,"Stolice");
-			sqlConnection1.Close();
+			try
+			{
+				da.Fill(ds,"Stolice");
+			}
+			finally
+			{
+				sqlConnection1.Close();
+			}
 			da.Dispose();
 
 			return ds;
@@ -374,8 +416,14 @@ namespace WSRestoran
 			SqlDataAdapter da = new SqlDataAdapter(comZauzeteStolice);
 			comZauzeteStolice.Parameters["@stol"].Value = intStol;
 			sqlConnection1.Open();
-			da.Fill(ds,"Stolice");
-			sqlConnection1.Close();
+			try
+			{
+				da.Fill(ds,"Stolice");
+			}
+			finally
+			{
+				sqlConnection1.Close();
+			}
 			da.Dispose();
 
 			return ds;
@@ -389,8 +437,14 @@ namespace WSRestoran
 
 
 			sqlConnection1.Open();
-			comStorno.ExecuteNonQuery();
-			sqlConnection1.Close();
+			try
+			{
+				comStorno.ExecuteNonQuery();
+			}
+			finally
+			{
+				sqlConnection1.Close();
+			}
 
 			return true;
 		}
@@ -405,8 +459,14 @@ namespace WSRestoran
 			comSelectRacuni.Parameters["@stolica"].Value = intStolica;
 			comSelectRacuni.Parameters["@konobar"].Value = intKonobar;
 			sqlConnection1.Open();
-			da.Fill(ds,"Racuni");
-			sqlConnection1.Close();
+			try
+			{
+				da.Fill(ds,"Racuni");
+			}
+			finally
+			{
+				sqlConnection1.Close();
+			}
 			da.Dispose();
 
 			return ds;
@@ -418,8 +478,14 @@ namespace WSRestoran
 			comNaplatiRacun.Parameters["@Racun"].Value = intRacun;
 
 			sqlConnection1.Open();
-			comNaplatiRacun.ExecuteNonQuery();
-			sqlConnection1.Close();
+			try
+			{
+				comNaplatiRacun.ExecuteNonQuery();
+			}
+			finally
+			{
+				sqlConnection1.Close();
+			}
 		}
 
 		[WebMethod]
@@ -429,8 +495,14 @@ namespace WSRestoran
 			comDeleteRacun.Parameters["@id_1"].Value = intRacunID;
 
 			sqlConnection1.Open();
-			comDeleteRacun.ExecuteNonQuery();
-			sqlConnection1.Close();
+			try
+			{
+				comDeleteRacun.ExecuteNonQuery();
+			}
+			finally
+			{
+				sqlConnection1.Close();
+			}
 			
 		}
 
@@ -442,8 +514,14 @@ namespace WSRestoran
 			comAktivirajAlarm.Parameters["@stol"].Value = intStol;
 
 			sqlConnection1.Open();
-			comAktivirajAlarm.ExecuteNonQuery();
-			sqlConnection1.Close();
+			try
+			{
+				comAktivirajAlarm.ExecuteNonQuery();
+			}
+			finally
+			{
+				sqlConnection1.Close();
+			}
 		}
 
 		
@@ -453,8 +531,14 @@ namespace WSRestoran
 			comDeAktivirajAlarm.Parameters["@stol"].Value = intStol;
 
 			sqlConnection1.Open();
-			comDeAktivirajAlarm.ExecuteNonQuery();
-			sqlConnection1.Close();
+			try
+			{
+				comDeAktivirajAlarm.ExecuteNonQuery();
+			}
+			finally
+			{
+				sqlConnection1.Close();
+			}
 		}
 		#endregion
 
