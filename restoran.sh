@@ -20,7 +20,7 @@ install() {
 }
 
 build() {
-    for p in 002_WSRestoran/WSRestoran.csproj 001_ZenlaNor/ZenlaNor.csproj tests/Tests.csproj; do
+    for p in WSRestoran/WSRestoran.csproj ZenlaNor/ZenlaNor.csproj tests/Tests.csproj; do
         dotnet build -nologo -v q "$p"
     done
     dotnet build -nologo -v q -o stubs/SqlServer/bin/out stubs/SqlServer/SqlServer.csproj
@@ -35,7 +35,7 @@ database() {
     fi
     if ! su postgres -c "psql -tAc \"select 1 from pg_database where datname = 'restoran'\"" | grep -q 1; then
         su postgres -c "psql -q -c \"do \\\$\\\$ begin create role restoran login password 'restoran'; exception when duplicate_object then null; end \\\$\\\$\" -c 'create database restoran owner restoran'"
-        psql_restoran -f 002_WSRestoran/restoran.sql
+        psql_restoran -f WSRestoran/restoran.sql
     fi
 }
 
@@ -46,9 +46,9 @@ service() {
         nohup dotnet stubs/SqlServer/bin/out/SqlServer.dll > /tmp/wsrestoran-sqlserver.log 2>&1 &
     fi
     if ! listening 9000; then
-        nohup fastcgi-mono-server4 /applications=/:"$PWD/002_WSRestoran" /socket=tcp:127.0.0.1:9000 > /tmp/wsrestoran-fastcgi.log 2>&1 &
+        nohup fastcgi-mono-server4 /applications=/:"$PWD/WSRestoran" /socket=tcp:127.0.0.1:9000 > /tmp/wsrestoran-fastcgi.log 2>&1 &
     fi
-    listening 8080 || nginx -p "$PWD/002_WSRestoran" -c nginx.conf
+    listening 8080 || nginx -p "$PWD/WSRestoran" -c nginx.conf
     for i in $(seq 60); do
         curl -sf -o /dev/null "http://localhost:8080/Service1.asmx?wsdl" && listening 1433 && { echo "service at http://localhost:8080/Service1.asmx"; return; }
         sleep 1
@@ -68,6 +68,6 @@ case "$1" in
             { read -r total errors failed; echo "$((total - errors - failed)) passed, $((errors + failed)) failed"; [ "$total" -gt 0 ] && [ $((errors + failed)) -eq 0 ]; }
         ;;
     service) service ;;
-    client) mono 001_ZenlaNor/bin/ZenlaNor.exe ;;
+    client) mono ZenlaNor/bin/ZenlaNor.exe ;;
     *) sed -n '2,5p' "$0"; exit 2 ;;
 esac
