@@ -270,11 +270,11 @@ namespace WSRestoran
 		{
 
 			
-			foreach(DataRow objRacuniRow in Stavke.Tables["Stavke"].Rows)
+			foreach(DataRow objStavkiRow in Stavke.Tables["Stavke"].Rows)
 			{
 				comInsertStavka.Parameters["@racun_fk_1"].Value = RacunID;
-				comInsertStavka.Parameters["@artikal_fk_2"].Value = Convert.ToInt32(objRacuniRow["Artikl"]);
-				comInsertStavka.Parameters["@kolicina_3"].Value = Convert.ToDecimal(objRacuniRow["Kolicina"]);
+				comInsertStavka.Parameters["@artikal_fk_2"].Value = Convert.ToInt32(objStavkiRow["Artikl"]);
+				comInsertStavka.Parameters["@kolicina_3"].Value = Convert.ToDecimal(objStavkiRow["Kolicina"]);
 
 				sqlConnection1.Open();
 				try

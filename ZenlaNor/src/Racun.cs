@@ -275,7 +275,7 @@ namespace ZenlaNor
 		private void nudKolicina_ValueChanged(object sender, System.EventArgs e)
 		{
 			// Recomputes the line amount from the unit price kept by the item handler.
-			decCijena = decJedinicnaCijena * Convert.ToDecimal(this.nudKolicina.Value);
+			decCijena = decJedinicnaCijena * this.nudKolicina.Value;
 			this.txtCijena.Text = decCijena.ToString();
 		}
 
